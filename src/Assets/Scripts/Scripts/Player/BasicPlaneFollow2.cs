@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class BasicPlaneFollow2 : MonoBehaviour
+{
+    public Transform target;
+    public float turnSpeed;
+    public float flySpeed;
+    public bool inverted;
+
+    // Update is called once per frame
+    void FixedUpdate()
+    {
+        Vector2 direction = (Vector2)target.transform.position - (Vector2)transform.position;
+        direction.Normalize();
+        if (this.inverted)
+        {
+            direction = -direction;
+        }
+        float rotateAmount = Vector3.Cross(direction, -transform.up).z;
+        gameObject.GetComponent<Rigidbody2D>().angularVelocity = rotateAmount * turnSpeed;
+        transform.Translate(Vector3.up * flySpeed * Time.deltaTime);
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[CreateAssetMenu(fileName = "NewGun", menuName = "GunData")]
+public class GunData : ScriptableObject
+{
+    public Transform pos;
+    public GameObject prefab;
+}
