@@ -7,8 +7,8 @@ public static class Menus
     public static GameObject Obj(string name, Transform parent = null, float x = 0, float y = 0, string tag = "Untagged")
     {
         var g = new GameObject(name) { tag = tag };
-        g.transform.position = new Vector3(x, y, 0);
         if (parent != null) g.transform.SetParent(parent);
+        g.transform.localPosition = new Vector3(x, y, 0);
         return g;
     }
 

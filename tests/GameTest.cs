@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -26,4 +28,29 @@ public abstract class GameTest
     protected static T Get<T>(string name) => Host.Find(name).GetComponent<T>();
 
     protected static string Text(string name) => Get<Text>(name).text;
+
+    protected static int Count(string name) => Engine.Live().Count(g => g.name == name);
+
+    protected static Transform Player => Find("Player").transform;
+
+    // Loads a level and waits out its opening dialogue, with the pointer right of the plane.
+    protected static void Fly(int scene)
+    {
+        Host.Load(scene);
+        Play("mouse 700 300", "wait 3.5");
+    }
+
+    // Puts an object in the player's path, just ahead of it.
+    protected static void Ahead(string name, float distance = 1.5f)
+    {
+        Find(name).transform.position = Player.position + Player.right * distance;
+    }
+
+    // Fires one click with the plane in the line of the first fire point only.
+    protected static void Shoot(string name)
+    {
+        Ahead(name);
+        Find(name).transform.position += Player.up * 0.7f;
+        Play("press 0", "wait 0.3", "release 0");
+    }
 }
