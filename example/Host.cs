@@ -8,7 +8,7 @@ public static class Host
     // The game's scenes in build order.
     public static void Load(int scene)
     {
-        Engine.scenes = new List<Action> { Menus.MainMenu, Menus.LevelSelect, Menus.Upgrades, Levels.Level1, () => { } };
+        Engine.scenes = new List<Action> { Menus.MainMenu, Menus.LevelSelect, Menus.Upgrades, Levels.Level1, Levels.Level2 };
         Engine.LoadScene(scene);
     }
 

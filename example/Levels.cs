@@ -1,5 +1,6 @@
 // Scenes 3 and 4, the two levels, built in code as their scene files hold them.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -7,6 +8,7 @@ public static class Levels
 {
     static GameObject player, circinae, explosion, debrisPrefab;
     static Transform canvas;
+    static Slider bombBar;
     static SonarArrow arrow;
     static Consol consol;
     static PlayerEnterExit enterExit;
@@ -89,6 +91,14 @@ public static class Levels
         return turret;
     }
 
+    static GameObject Bomb()
+    {
+        var bomb = Prefab("Bomb", "Bomb");
+        Look(bomb, "Bomb");
+        Box(bomb, 1, true);
+        return bomb;
+    }
+
     // What every level holds: data, money, the bars, the console, the camera, the player, the Circinae,
     // the arrow and the level transition.
     static void Common(string goalType, params string[] diolouges)
@@ -106,7 +116,7 @@ public static class Levels
         Menus.Money(canvas, data);
         var health = Bar("HealthBar", 3);
         var boost = Bar("BoostBar", 2);
-        Bar("BombBar", 1);
+        bombBar = Bar("BombBar", 1);
         var console = Obj("Console", canvas, 0, 4);
         consol = console.AddComponent<Consol>();
         consol.text = console.AddComponent<Text>();
@@ -187,19 +197,15 @@ public static class Levels
     {
         Common("Plane", "Circinae to pilot: two scouts shadow the fleet.", "Shoot both of them down.", "Then land back on the Circinae.");
 
-        var bullet = Bullet("Bullet", "Missile", true, "EnemyPlane");
-        var bomb = Prefab("Bomb", "Bomb");
-        Look(bomb, "Bomb");
-        Box(bomb, 1, true);
         var shoot = player.AddComponent<PlayerShoot>();
-        shoot.projectile = bullet;
+        shoot.projectile = Bullet("Bullet", "Missile", true, "EnemyPlane");
         shoot.projectileSpeed = 1200;
         shoot.Fire1 = FirePoint(player, 0.5f, 0.4f);
         shoot.Fire2 = FirePoint(player, 0.5f, -0.4f);
         shoot.maxBombs = 3;
         shoot.bombReload = 3;
-        shoot.slider = Find("BombBar").GetComponent<Slider>();
-        shoot.bombPrefab = bomb;
+        shoot.slider = bombBar;
+        shoot.bombPrefab = Bomb();
         var manuvar = player.AddComponent<PlayerManuvar>();
         manuvar.fly = player.GetComponent<playerFly>();
         manuvar.animator = player.GetComponent<Animator>();
@@ -276,5 +282,154 @@ public static class Levels
         Turret("EnemyTurret", null, 25, -5, false, Bullet("TurretBullet", "Untagged", false, "Player"));
     }
 
-    static GameObject Find(string name) => Host.Find(name);
+    static void Split(GameObject g, BasicPlaneFollow plane, GameObject boomSplit, float delay, bool amunition)
+    {
+        Look(g, "SplitMissile");
+        Box(g, amunition ? 0.5f : 6, true);
+        var split = g.AddComponent<DuodenarySplit>();
+        split.plane = plane;
+        split.boomSplit = boomSplit;
+        split.delay = delay;
+        split.amunition = amunition;
+        split.missleExplode = Explode(g, 1, false, amunition ? "Player" : "FriendlyPlane");
+        split.follow = Follow(g, "Player", 7, 3);
+    }
+
+    static GameObject Laser(string name, float x, float y)
+    {
+        var g = Obj(name, x: x, y: y);
+        Look(g, "LaserTurret");
+        g.AddComponent<Rigidbody2D>();
+        g.AddComponent<Animator>();
+        FirePoint(g, 0, 0.6f);
+        return g;
+    }
+
+    static GameObject Scenery(string name)
+    {
+        var g = Prefab(name);
+        Look(g, name);
+        return g;
+    }
+
+    public static void Level2()
+    {
+        Common("Bomb", "Circinae to pilot: a base guards the rail yard.", "Bomb it flat.", "Then land back on the Circinae.");
+
+        var gun = player.AddComponent<BasicBeamGun>();
+        gun.projectile = Bullet("Shot", "Missile", true, "EnemyPlane");
+        gun.projectileSpeed = 1200;
+        gun.Fire = FirePoint(player, 0.5f);
+        var bomber = player.AddComponent<Bomber>();
+        bomber.maxBombs = 3;
+        bomber.bombReload = 3;
+        bomber.slider = bombBar;
+        bomber.bombPrefab = Bomb();
+        bomber.smokeLife = 2;
+
+        var g = Obj("Base", x: 30, y: 30);
+        Look(g, "Base");
+        Box(g, 4, true);
+        var goal = g.AddComponent<BombDestructable>();
+        goal.goal = true;
+        goal.health = 3;
+        goal.money = 10;
+        goal.arrow = arrow;
+        goal.Circinae = circinae.transform;
+        goal.destructible = new List<GameObject> { Obj("Building1", x: 27, y: 30), Obj("Building2", x: 33, y: 30) };
+        goal.destructible.ForEach(b => Look(b, "Building"));
+        consol.goal = enterExit.bombGoal = goal;
+        arrow.goal = g.transform;
+        var planeGoal = Obj("PlaneGoal").AddComponent<planeGoal>();
+        planeGoal.enabled = false;
+        consol.goalPlane = planeGoal;
+
+        var beam = Prefab("Beam", "Laser");
+        Look(beam, "Beam");
+        Box(beam, 1.5f, true);
+        Explode(beam, 1, false, "Player").ray = true;
+        g = Laser("LaserTurret", -20, 20);
+        var laser = g.AddComponent<LaserTurret>();
+        laser.turnSpeed = 100;
+        laser.shootInterval = 4;
+        laser.bulletLife = 1.5f;
+        laser.bulletPrefab = beam;
+        laser.firePoint = g.transform.GetChild(0);
+        laser.animator = g.GetComponent<Animator>();
+        g = Laser("CutOffTurret", 20, -20);
+        var cutOff = g.AddComponent<LaserTurretCutOff>();
+        cutOff.turnSpeed = 100;
+        cutOff.shootInterval = 4;
+        cutOff.bulletLife = 1.5f;
+        cutOff.bulletPrefab = beam;
+        cutOff.firePoint = g.transform.GetChild(0);
+        cutOff.animator = g.GetComponent<Animator>();
+        cutOff.framesAhead = 5;
+
+        var missile = Bullet("Missile", "Missile", false, "Player");
+        var outIn = missile.AddComponent<OutInManuver>();
+        outIn.tagToFollow = "Player";
+        outIn.flySpeed = 5;
+        outIn.turnSpeed = 2;
+        outIn.swingInterval = 2;
+        outIn.swing = 1;
+        g = Obj("Launcher", x: 0, y: -30);
+        Look(g, "Launcher");
+        var launch = g.AddComponent<ShootLaunch>();
+        launch.firePoint = FirePoint(g, 0.6f);
+        launch.projectile = missile;
+        launch.projectileSpeed = 60;
+        launch.timeBetweenShot = 5;
+        launch.bulletLife = 8;
+
+        g = Obj("Scicily", x: -30, y: 0, tag: "EnemyPlane");
+        Look(g, "Scicily");
+        Box(g, 1, true);
+        var scicily = g.AddComponent<ScicilyFollow>();
+        scicily.tagToFollow = "Player";
+        scicily.flySpeed = 5;
+        scicily.turnSpeed = 2;
+        scicily.sideDistance = 4;
+        scicily.animator = g.AddComponent<Animator>();
+        Die(g, 3, 15);
+
+        var pod = Prefab("Pod");
+        var podFollow = Follow(pod, "Player", 0, 0);
+        podFollow.enabled = false;
+        for (int i = -1; i <= 1; i++) Split(Obj("PodMissile", pod.transform, 0, i), podFollow, debrisPrefab, 3, true);
+        g = Obj("Carrier", x: -40, y: -30, tag: "EnemyPlane");
+        Look(g, "Carrier");
+        Box(g, 2, false);
+        Split(Obj("SplitMissile", Obj("Mount", g.transform, 0, -1).transform), Follow(g, "Player", 2, 1), pod, 2, false);
+
+        var rails = Obj("RailManager", tag: "RailManager").AddComponent<Railconnect>();
+        rails.connectorPrefabH = Scenery("RailConnecter");
+        rails.connectorPrefabV = Scenery("RailConnecter Variant");
+        rails.connectorPrefabH.AddComponent<BoxCollider2D>();
+        rails.connectorPrefabV.AddComponent<BoxCollider2D>();
+        var car = Scenery("Car");
+        Box(car, 1, true);
+        var drive = car.AddComponent<carDrive>();
+        drive.flySpeed = 3;
+        drive.turnSpeed = 2;
+        var point = Prefab("Railpoint");
+        var railpoint = point.AddComponent<Railpoint>();
+        railpoint.renderer = Look(point, "Rail");
+        railpoint.TR = new Sprite("TR");
+        railpoint.TL = new Sprite("TL");
+        railpoint.BR = new Sprite("BR");
+        railpoint.BL = new Sprite("BL");
+        Box(point, 0.8f, false);
+        railpoint.probability = 2;
+        railpoint.carProbability = 3;
+        railpoint.possibleCars = new List<GameObject> { car };
+        SpawnBlock Block(int count, GameObject prefab) => new SpawnBlock { objs = Enumerable.Range(0, count).Select(i => new SpawnObj()).ToArray(), prefabs = new List<GameObject> { prefab } };
+        var blocks = new List<SpawnBlock> { Block(3, point), Block(3, Scenery("Rock")), Block(3, Scenery("Tree")), Block(2, Scenery("House")) };
+        var spawner = Obj("TerrainSpawner").AddComponent<TerrainSpawner>();
+        spawner.cam = player.GetComponent<playerFly>().cam;
+        spawner.enviroment = Obj("Environment").transform;
+        spawner.SpawnDist = 4;
+        spawner.possibleBlocks = blocks;
+        spawner.currentBlocks = blocks.ToArray();
+    }
 }

@@ -5,13 +5,6 @@ using Xunit;
 
 public class EnemyTests : GameTest
 {
-    static float Facing(Transform plane, Vector3 target)
-    {
-        Vector2 to = target - plane.position;
-        to.Normalize();
-        return to.x * plane.right.x + to.y * plane.right.y;
-    }
-
     static GameObject Spawn(GameObject prefab, Vector3 position) => Object.Instantiate(prefab, position, Quaternion.identity);
 
     [Theory]
@@ -48,7 +41,6 @@ public class EnemyTests : GameTest
     [Fact]
     public void AMissileTouchChangesAPlanesSpeedForElapsedTime()
     {
-        Random.InitState(1);
         Fly(3);
         var hornet = Spawn(Get<PlaneHangar>("PlaneHangar").avaliblePlanes[0], Player.position + new Vector3(0, 20, 0));
         var follow = hornet.GetComponent<BasicPlaneFollow>();
@@ -63,7 +55,6 @@ public class EnemyTests : GameTest
     [Fact]
     public void HangarSpawnsUpToMaxPlanesAndRefillsAShotDownPlace()
     {
-        Random.InitState(2);
         Host.Load(3);
         var hangar = Get<PlaneHangar>("PlaneHangar");
         Play("wait 2.9");
@@ -81,10 +72,7 @@ public class EnemyTests : GameTest
     [Fact]
     public void BasicShootFiresAtItsIntervalAndTurretsAimAndFireAlongTheirUp()
     {
-        Random.InitState(3);
-        Host.Load(3);
-        Get<PlaneHangar>("PlaneHangar").maxPlanes = 0;
-        Play("wait 3.5");
+        Fly(3, true);
         var hornet = Spawn(Get<PlaneHangar>("PlaneHangar").avaliblePlanes[0], Player.position + new Vector3(0, 30, 0));
         Play("wait 3.9");
         Assert.Equal(0, Count("EnemyMissile"));
@@ -108,7 +96,7 @@ public class EnemyTests : GameTest
     public void ABulletHitExplodesDamagesByTheUpgradeHealsToMaxAndKillsIntoDebris()
     {
         DataHolder.gunDamageMult = 2;
-        Fly(3);
+        Fly(3, true);
         var die = Get<BasicPlaneDie>("GoalPlane1");
         Shoot("GoalPlane1");
         Assert.Equal(1, die.health);

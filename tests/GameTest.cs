@@ -9,10 +9,13 @@ public abstract class GameTest
 {
     protected GameTest()
     {
+        Random.InitState(0);
         PlayerPrefs.DeleteAll();
         DataHolder.money = 0;
         DataHolder.gunDamageMult = DataHolder.maxFlySpeedMult = DataHolder.turnSpeedMult = 1;
         Engine.quit = false;
+        Railpoint.lastPoint = Vector2.zero;
+        Railpoint.horizantal = false;
         Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
         for (int b = 0; b < 3; b++) Input.Release(b);
         ((List<GameObject>)typeof(planeGoal).GetField("planes", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
@@ -31,12 +34,22 @@ public abstract class GameTest
 
     protected static int Count(string name) => Engine.Live().Count(g => g.name == name);
 
+    // How squarely a plane heads at a point: 1 straight at it, -1 straight away.
+    protected static float Facing(Transform plane, Vector3 target)
+    {
+        Vector2 to = target - plane.position;
+        to.Normalize();
+        return to.x * plane.right.x + to.y * plane.right.y;
+    }
+
     protected static Transform Player => Find("Player").transform;
 
-    // Loads a level and waits out its opening dialogue, with the pointer right of the plane.
-    protected static void Fly(int scene)
+    // Loads a level (without its hangar's planes, when quiet) and waits out its opening dialogue,
+    // with the pointer right of the plane.
+    protected static void Fly(int scene, bool quiet = false)
     {
         Host.Load(scene);
+        if (quiet) Get<PlaneHangar>("PlaneHangar").maxPlanes = 0;
         Play("mouse 700 300", "wait 3.5");
     }
 

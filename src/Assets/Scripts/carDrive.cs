@@ -44,7 +44,7 @@ public class carDrive : MonoBehaviour
         {
             foreach (Vector2 point in railManager.points)
             {
-                if (point.x == target.x || point.y == target.y && PastPoints.Contains(point))
+                if ((point.x == target.x || point.y == target.y) && !PastPoints.Contains(point))
                 {
                     possiblePoints.Add(point);
                 }

@@ -15,7 +15,7 @@ public class TerrainSpawner : MonoBehaviour
         RoundPos();
         for (int i = 0; i <= 3; ++i)
         {
-            currentBlocks[i] = possibleBlocks[Random.Range(0, possibleBlocks.Count - 1)];
+            currentBlocks[i] = possibleBlocks[Random.Range(0, possibleBlocks.Count)];
 
         }
 
