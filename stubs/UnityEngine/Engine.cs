@@ -83,15 +83,13 @@ namespace UnityEngine
                 if (r.at <= time && r.owner.gameObject.alive && routines.Remove(r)) Step(r.owner, r.routine);
             }
             Send("LateUpdate");
-            foreach (var d in doomed.ToArray())
+            var due = doomed.Where(d => d.at <= time).ToList();
+            foreach (var d in due)
             {
-                if (d.at <= time)
-                {
-                    doomed.Remove(d);
-                    Kill(d.obj);
-                    NullDestroyed();
-                }
+                doomed.Remove(d);
+                Kill(d.obj);
             }
+            if (due.Count > 0) NullDestroyed();
             routines.RemoveAll(r => r.owner == null);
             Input.EndFrame();
             if (sceneToLoad is int next) LoadScene(next);
