@@ -250,12 +250,13 @@ namespace UnityEngine
 
         static void Physics()
         {
-            foreach (var body in Live().SelectMany(g => g.components.OfType<Rigidbody2D>()))
+            var live = Live();
+            foreach (var body in live.SelectMany(g => g.components.OfType<Rigidbody2D>()))
             {
                 body.transform.position += (Vector3)(body.velocity * 0.02f);
                 body.transform.rotation = Quaternion.AngleAxis(body.angularVelocity * 0.02f, Vector3.forward) * body.transform.rotation;
             }
-            var boxes = Live().SelectMany(g => g.components.OfType<BoxCollider2D>()).ToList();
+            var boxes = live.SelectMany(g => g.components.OfType<BoxCollider2D>()).ToList();
             var now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
             for (int i = 0; i < boxes.Count; i++)
             {
