@@ -199,7 +199,7 @@ public static class Levels
 
         var shoot = player.AddComponent<PlayerShoot>();
         shoot.projectile = Bullet("Bullet", "Missile", true, "EnemyPlane");
-        shoot.projectileSpeed = 1200;
+        shoot.projectileSpeed = 20;
         shoot.Fire1 = FirePoint(player, 0.5f, 0.4f);
         shoot.Fire2 = FirePoint(player, 0.5f, -0.4f);
         shoot.maxBombs = 3;
@@ -318,7 +318,7 @@ public static class Levels
 
         var gun = player.AddComponent<BasicBeamGun>();
         gun.projectile = Bullet("Shot", "Missile", true, "EnemyPlane");
-        gun.projectileSpeed = 1200;
+        gun.projectileSpeed = 20;
         gun.Fire = FirePoint(player, 0.5f);
         var bomber = player.AddComponent<Bomber>();
         bomber.maxBombs = 3;
@@ -378,7 +378,7 @@ public static class Levels
         var launch = g.AddComponent<ShootLaunch>();
         launch.firePoint = FirePoint(g, 0.6f);
         launch.projectile = missile;
-        launch.projectileSpeed = 60;
+        launch.projectileSpeed = 1;
         launch.timeBetweenShot = 5;
         launch.bulletLife = 8;
 

@@ -23,9 +23,11 @@ public class EnemyTests : GameTest
     public void AddaptiveSpeedRisesWithDistanceFallsWithThePlayerInItsTriggerAndTurnsSharpWhenBehind()
     {
         Fly(3);
-        var kergus = Spawn(Get<PlaneHangar>("PlaneHangar").avaliblePlanes[1], Player.position + new Vector3(150, 0, 0));
+        var kergus = Spawn(Get<PlaneHangar>("PlaneHangar").avaliblePlanes[1], Player.position + new Vector3(0, 20, 0));
         var follow = kergus.GetComponent<BasicPlaneFollow>();
-        Play("wait 1");
+        Play("wait 0.02");
+        Player.position += new Vector3(150, 0, 0);
+        Play("wait 0.1");
         Assert.Equal(6, follow.flySpeed);
         kergus.transform.position = Player.position;
         Play("wait 0.1");

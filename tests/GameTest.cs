@@ -14,6 +14,7 @@ public abstract class GameTest
         DataHolder.money = 0;
         DataHolder.gunDamageMult = DataHolder.maxFlySpeedMult = DataHolder.turnSpeedMult = 1;
         Engine.quit = false;
+        Engine.frameTime = 1 / 60.0;
         Railpoint.lastPoint = Vector2.zero;
         Railpoint.horizantal = false;
         Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);

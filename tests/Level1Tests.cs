@@ -64,9 +64,15 @@ public class Level1Tests : GameTest
     public void ShotDownPlanesPayTheirValueWhichStaysAcrossScenes()
     {
         Fly(3);
-        Get<BasicPlaneDie>("GoalPlane1").ChangeHealth(-5);
-        Play("wait 0.1");
+        // Both bullets of the second click hit at once: the plane dies once.
+        for (int i = 0; i < 2; i++)
+        {
+            Ahead("GoalPlane1");
+            Play("press 0", "wait 0.3", "release 0");
+        }
+        Assert.Null(Find("GoalPlane1"));
         Assert.Equal("$10", Text("Money"));
+        Assert.False(Get<PlayerEnterExit>("Player").planeDestroyed);
         Host.Load(2);
         Play("wait 0.1");
         Assert.Equal("$10", Text("Money"));
@@ -87,6 +93,10 @@ public class Level1Tests : GameTest
         Assert.Equal(12, Player.position.x - x, 0);
         Play("scroll -10", "wait 0.1");
         Assert.Equal(3, fly.flySpeed);
+        fly.overide = true;
+        Find("Circinae").transform.position = Player.position + new Vector3(0, 20, 0);
+        Play("wait 2");
+        Assert.True(Facing(Player, Find("Circinae").transform.position) > 0.9f);
     }
 
     [Fact]
@@ -95,8 +105,8 @@ public class Level1Tests : GameTest
         Fly(3);
         var fly = Get<playerFly>("Player");
         var bar = Get<Slider>("BoostBar");
-        // The click is read in FixedUpdate, which a frame may skip: click again until it takes.
-        while (bar.maxValue == 1) Play("press 1", "wait 0.02", "release 1");
+        // The frame after Fly's 3.5 s has no physics step: the click takes all the same.
+        Play("press 1", "wait 0.02", "release 1");
         Assert.True(bar.value < 0.1f);
         Assert.Equal(5.5f, bar.maxValue, 3);
         Play("wait 1");
@@ -146,6 +156,9 @@ public class Level1Tests : GameTest
         Assert.Equal(1, bombs.value);
         Play("wait 10");
         Assert.Equal(3, bombs.value);
+        Engine.frameTime = 1 / 30.0;
+        Play("press 0", "wait 0.1", "release 0");
+        Assert.True(Vector2.Distance(Find("Bullet").GetComponent<Rigidbody2D>().velocity, Player.right * 20) < 0.5f);
     }
 
     [Fact]
@@ -163,6 +176,8 @@ public class Level1Tests : GameTest
         Assert.Equal(Mathf.Clamp(before - 1, 0, 10), health.value);
         Play("wait 1.6");
         Assert.Equal(before, die.currentHealth);
+        Play("wait 2");
+        Assert.Equal(10, die.currentHealth);
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -49,6 +50,9 @@ public class Level2Tests : GameTest
         Assert.Equal(0, bombs.value);
         Play("wait 10");
         Assert.Equal(3, bombs.value);
+        Engine.frameTime = 1 / 30.0;
+        Play("press 0", "wait 0.1", "release 0");
+        Assert.True(Vector2.Distance(Find("Shot").GetComponent<Rigidbody2D>().velocity, Player.right * 20) < 0.5f);
     }
 
     [Fact]
@@ -94,6 +98,10 @@ public class Level2Tests : GameTest
         Play("wait 0.6");
         Assert.Null(Find("Beam"));
         Assert.False(laser.GetComponent<Animator>().GetBool("shooting"));
+        Engine.frameTime = 1 / 30.0;
+        Play("wait 4.5");
+        Assert.Equal(2, Count("Missile"));
+        Assert.All(Engine.Live().Where(g => g.name == "Missile"), m => Assert.Equal(1, m.GetComponent<Rigidbody2D>().velocity.sqrMagnitude, 3));
     }
 
     [Fact]

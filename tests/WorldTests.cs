@@ -47,6 +47,11 @@ public class WorldTests : GameTest
         Assert.Equal(count, environment.childCount);
         foreach (var corner in new[] { "mouse 0 0", "mouse 800 0", "mouse 800 600", "mouse 0 600" }) Play(corner, "wait 0.3");
         Assert.True(Count("House") > 0);
+        // The frame after a jump across the screen places its four blocks around the new point.
+        Play("mouse 800 0", "wait 0.02");
+        var origins = Get<TerrainSpawner>("TerrainSpawner").currentBlocks.Select(b => b.blockOrigin).ToList();
+        Assert.InRange(origins.Max(o => o.x) - origins.Min(o => o.x), 0, 50);
+        Assert.InRange(origins.Max(o => o.y) - origins.Min(o => o.y), 0, 50);
     }
 
     [Fact]
@@ -75,7 +80,6 @@ public class WorldTests : GameTest
         Rails();
         var car = Object.Instantiate(railpoint.possibleCars[0], new Vector3(-2, 6, 0), Quaternion.identity).GetComponent<carDrive>();
         Play("wait 25");
-        Assert.Contains(new Vector2(12, 10), car.PastPoints);
-        Assert.Contains(new Vector2(12, 25), car.PastPoints);
+        Assert.Equal(new[] { new Vector2(0, 0), new Vector2(0, 10), new Vector2(12, 10), new Vector2(12, 25) }, car.PastPoints.GetRange(0, 4));
     }
 }

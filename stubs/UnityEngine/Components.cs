@@ -60,6 +60,13 @@ namespace UnityEngine
             return new Vector3(c.x + (position.x - Screen.width / 2f) * unit, c.y + (position.y - Screen.height / 2f) * unit, c.z + position.z);
         }
 
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            float unit = orthographicSize * 2 / Screen.height;
+            Vector3 c = transform.position;
+            return new Vector3(Screen.width / 2f + (position.x - c.x) / unit, Screen.height / 2f + (position.y - c.y) / unit, position.z - c.z);
+        }
+
         public override string Shows() => $"camera size {orthographicSize:F2}";
     }
 }

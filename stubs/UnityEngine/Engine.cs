@@ -13,6 +13,8 @@ namespace UnityEngine
         public static List<Transform> roots = new List<Transform>();
         public static List<Action> scenes = new List<Action>();
         public static bool quit;
+        // The length of a frame: Unity's varies with the frame rate.
+        public static double frameTime = 1 / 60.0;
         internal static int? sceneToLoad;
         static double time, fixedTime;
         static List<(GameObject obj, double at)> doomed = new List<(GameObject, double)>();
@@ -54,12 +56,12 @@ namespace UnityEngine
 
         public static void Run(float seconds)
         {
-            for (int i = 0; i < Math.Round(seconds * 60) && !quit; i++) Frame();
+            for (int i = 0; i < Math.Round(seconds / frameTime) && !quit; i++) Frame();
         }
 
         public static void Frame()
         {
-            time += 1 / 60.0;
+            time += frameTime;
             AwakeAll(Live());
             foreach (var b in Behaviours())
             {
@@ -76,7 +78,7 @@ namespace UnityEngine
                 Send("FixedUpdate");
                 Physics();
             }
-            Time.deltaTime = 1 / 60f;
+            Time.deltaTime = (float)frameTime;
             Send("Update");
             foreach (var r in routines.ToArray())
             {

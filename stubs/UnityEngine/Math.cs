@@ -117,6 +117,7 @@ namespace UnityEngine
         public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
         public static float Floor(float f) => (float)Math.Floor(f);
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
+        public static float Min(float a, float b) => a < b ? a : b;
     }
 
     public static class Random

@@ -20,7 +20,7 @@ public class AddaptiveSpeed : MonoBehaviour
 
     private float dist;
 
-    private Vector2 player;
+    private Transform player;
 
     private float baseTurnSpeed;
 
@@ -29,7 +29,7 @@ public class AddaptiveSpeed : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        player = (Vector2)GameObject.FindGameObjectWithTag(fly.tagToFollow).transform.position;
+        player = GameObject.FindGameObjectWithTag(fly.tagToFollow).transform;
         if (!sicily)
         {
             baseTurnSpeed = fly.turnSpeed;
@@ -42,7 +42,7 @@ public class AddaptiveSpeed : MonoBehaviour
 
     void FixedUpdate()
     {
-        dist = Vector2.Distance(transform.position, player);
+        dist = Vector2.Distance(transform.position, player.position);
         dist /= 100;
         if (following)
         {

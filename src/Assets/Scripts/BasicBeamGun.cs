@@ -10,7 +10,7 @@ public class BasicBeamGun : MonoBehaviour
         if (Input.GetMouseButtonDown(0))
         {
             GameObject newBullet = Instantiate(projectile, Fire.position, transform.rotation);
-            newBullet.GetComponent<Rigidbody2D>().velocity = transform.right * projectileSpeed * Time.deltaTime;
+            newBullet.GetComponent<Rigidbody2D>().velocity = transform.right * projectileSpeed;
             Destroy(newBullet, 5);
         }
     }

@@ -83,8 +83,8 @@ public class carDrive : MonoBehaviour
             PastPoints.Add(target);
             if (secondFind == true)
             {
-                FindNewTarget();
                 foundRoad = true;
+                FindNewTarget();
             }
         }
     }

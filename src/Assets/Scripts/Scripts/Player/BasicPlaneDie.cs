@@ -25,7 +25,7 @@ public class BasicPlaneDie : MonoBehaviour
     {
         timer = 0;
         health += damage;
-        if (health < 1)
+        if (health < 1 && health - damage >= 1)
         {
             if (deathEffect != null)
             {

@@ -26,7 +26,7 @@ public class PlayerDie : MonoBehaviour
 
     public void changeHealth(float damage)
     {
-        currentHealth += damage;
+        currentHealth = Mathf.Min(currentHealth + damage, maxHealth);
         healthBar.value = currentHealth;
     }
     public void ResetHealth()

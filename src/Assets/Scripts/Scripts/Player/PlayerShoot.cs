@@ -26,8 +26,8 @@ public class PlayerShoot : MonoBehaviour
         {
             GameObject clone1 = Instantiate(projectile, Fire1.position, transform.rotation);
             GameObject clone2 = Instantiate(projectile, Fire2.position, transform.rotation);
-            clone1.GetComponent<Rigidbody2D>().velocity = (transform.right * projectileSpeed * Time.deltaTime);
-            clone2.GetComponent<Rigidbody2D>().velocity = (transform.right * projectileSpeed * Time.deltaTime);
+            clone1.GetComponent<Rigidbody2D>().velocity = (transform.right * projectileSpeed);
+            clone2.GetComponent<Rigidbody2D>().velocity = (transform.right * projectileSpeed);
             Destroy(clone1, 5);
             Destroy(clone2, 5);
         }

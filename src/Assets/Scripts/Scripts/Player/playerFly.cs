@@ -41,7 +41,7 @@ public class playerFly : MonoBehaviour
         }
         if (overide)
         {
-            targetPos = Cpos.position;
+            targetPos = cam.WorldToScreenPoint(Cpos.position);
         }
         if (!manuvar){
             Vector3 direction = cam.ScreenToWorldPoint(targetPos) - transform.position;
@@ -50,15 +50,14 @@ public class playerFly : MonoBehaviour
         }
 
         transform.Translate(Vector3.right * flySpeed * Time.deltaTime);
-
-        if (Input.GetMouseButtonDown(1) && boostReady)
-        {
-            StartCoroutine(BoostIt());
-        }
     }
 
     private void Update()
     {
+        if (Input.GetMouseButtonDown(1) && boostReady)
+        {
+            StartCoroutine(BoostIt());
+        }
         if (!boosting)
         {
             flySpeed += Input.mouseScrollDelta.y * scrollSpeed;

@@ -17,7 +17,7 @@ public class ShootLaunch : MonoBehaviour
         {
             timer = 0f;
             GameObject missile = Instantiate(projectile, firePoint.position, firePoint.rotation);
-            missile.GetComponent<Rigidbody2D>().velocity = (transform.right * projectileSpeed * Time.deltaTime);
+            missile.GetComponent<Rigidbody2D>().velocity = (transform.right * projectileSpeed);
             Destroy(missile, bulletLife);
         }
     }

@@ -12,12 +12,12 @@ public class TerrainSpawner : MonoBehaviour
 
     private void Update()
     {
-        RoundPos();
         for (int i = 0; i <= 3; ++i)
         {
             currentBlocks[i] = possibleBlocks[Random.Range(0, possibleBlocks.Count)];
 
         }
+        RoundPos();
 
         for (int i = 0; i <= 3; ++i)
         {
