@@ -38,7 +38,7 @@ public class carDrive : MonoBehaviour
     {
         float dist = Mathf.Infinity;
         Vector2 bestTarget = new Vector2(0,0);
-        Vector2 currentPos = (Vector2)transform.position;
+        Vector2 currentPos = transform.position;
 
         if(foundRoad == true)
         {
@@ -93,7 +93,7 @@ public class carDrive : MonoBehaviour
     {
         float dist = Mathf.Infinity;
         Vector2 bestTarget = new Vector2(0, 0);
-        Vector2 currentPos = (Vector2)transform.position;
+        Vector2 currentPos = transform.position;
 
         foreach(Vector2 point in railManager.points)
         {

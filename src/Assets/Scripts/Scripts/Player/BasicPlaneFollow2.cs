@@ -10,7 +10,7 @@ public class BasicPlaneFollow2 : MonoBehaviour
     // Update is called once per frame
     void FixedUpdate()
     {
-        Vector2 direction = (Vector2)target.transform.position - (Vector2)transform.position;
+        Vector2 direction = target.transform.position - transform.position;
         direction.Normalize();
         if (this.inverted)
         {

@@ -14,7 +14,7 @@ public class SonarArrow : MonoBehaviour
         {
             goal = circinae;
         }
-        Vector2 direction = (Vector2)goal.position - (Vector2)transform.position;
+        Vector2 direction = goal.position - transform.position;
         direction.Normalize();
         float rotateAmount = Vector3.Cross(direction, -transform.up).z;
         transform.position = player.position;
