@@ -34,9 +34,9 @@ public class Railconnect : MonoBehaviour
             else
             {
                 GameObject Connector = Instantiate(connectorPrefabV, midPoint, this.transform.rotation, this.transform);
-                SpriteRenderer SRH = Connector.GetComponent<SpriteRenderer>();
+                SR = Connector.GetComponent<SpriteRenderer>();
                 BoxCollider2D boxCol = Connector.GetComponent<BoxCollider2D>();
-                SRH.size = new Vector2(1, dist - 1);
+                SR.size = new Vector2(1, dist - 1);
                 boxCol.size = new Vector2(1, dist - 1);
             }
             
