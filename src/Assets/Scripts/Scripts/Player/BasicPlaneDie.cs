@@ -21,11 +21,11 @@ public class BasicPlaneDie : MonoBehaviour
         }
         timer += Time.deltaTime;
     }
-    public void ChangeHealth(float damage)
+    public void ChangeHealth(float amount)
     {
         timer = 0;
-        health += damage;
-        if (health < 1 && health - damage >= 1)
+        health += amount;
+        if (health < 1 && health - amount >= 1)
         {
             if (deathEffect != null)
             {

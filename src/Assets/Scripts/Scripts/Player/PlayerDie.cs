@@ -24,9 +24,9 @@ public class PlayerDie : MonoBehaviour
         }
     }
 
-    public void changeHealth(float damage)
+    public void changeHealth(float amount)
     {
-        currentHealth = Mathf.Min(currentHealth + damage, maxHealth);
+        currentHealth = Mathf.Min(currentHealth + amount, maxHealth);
         healthBar.value = currentHealth;
     }
     public void ResetHealth()
